@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Pushes outward from this object's position when it starts.
+/// </summary>
+public class ExplosionForce : MonoBehaviour
+{
+
+    public float radius = 2.0f;
+    public float power = 5.0f;
+    // Use this for initialization
+    void Start()
+    {
+        Vector3 explosionPos = transform.position;
+        Collider[] colliders = Physics.OverlapSphere(transform.position, radius);
+
+
+        foreach (Collider hit in colliders)
+        {
+            // This looks up this object's own Rigidbody2D, not the one on the hit collider, so
+            // every overlap pushes the same body.
+            Rigidbody2D rb = GetComponent<Rigidbody2D>();
+
+            if (rb != null)
+                rb.AddExplosionForce(power, transform.position, radius);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
