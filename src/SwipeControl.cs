@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// Reads a one-finger swipe, draws a trail and kicks the ball with an impulse. Upward swipes also
 /// store drag angles that Update uses to curve the ball.
 /// </summary>
-public class ThrowSimulation : MonoBehaviour
+public class SwipeControl : MonoBehaviour
 {
     #region Fields
 
@@ -43,7 +43,9 @@ public class ThrowSimulation : MonoBehaviour
     private float speed;
     private Rigidbody rb;
     private int ballLeftCount;
-    private bool ballKicked;
+    public bool isKickedPlayer;
+    public bool collisiononce;
+    public static bool once, oncehit;
 #endregion
     #region Methods
     void Awake()
@@ -296,7 +298,7 @@ public class ThrowSimulation : MonoBehaviour
         }
 
         rb.AddRelativeForce(force * speed, ForceMode.Impulse);
-        ballKicked = true;
+        isKickedPlayer = true;
         StartCoroutine("ReturnBall");
     }
 
