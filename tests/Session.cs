@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Prime31;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in is one global state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game through play/ with nothing saved and no service signed in, and plays typed
+/// commands as a player would, returning what the console shows.
+/// </summary>
+public abstract class Session
+{
+    readonly StringWriter console = new StringWriter();
+
+    protected Session()
+    {
+        PlayerPrefs.DeleteAll();
+        foreach (var field in typeof(P31Error).Assembly.GetTypes().Where(t => t.Namespace == "Prime31" && !t.IsNested).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+        {
+            field.SetValue(null, null);
+        }
+        Console.SetOut(console);
+    }
+
+    protected string Start(params string[] commands)
+    {
+        int from = console.GetStringBuilder().Length;
+        Play.Start();
+        return console.ToString().Substring(from) + Do(commands);
+    }
+
+    protected string Do(params string[] commands)
+    {
+        int from = console.GetStringBuilder().Length;
+        foreach (var command in commands)
+        {
+            Play.Do(command);
+        }
+        return console.ToString().Substring(from);
+    }
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+}
