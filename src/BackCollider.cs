@@ -29,7 +29,7 @@ public class BackCollider : MonoBehaviour {
 			{
 				 
 			   
-					swipecontroler.collisiononce=true;
+					other.gameObject.GetComponent<SwipeControl>().collisiononce=true;
 					if(character)
 					{
 						// i is the index of the last remaining ball slot (0..2); once it drops

@@ -103,11 +103,9 @@ public class LeftRight : MonoBehaviour
 
     void OnCollisionEnter(Collision obj)
     {
-        // The collisiononce check uses the ball's own SwipeControl, but the flag is set on the
-        // inspector-assigned swipecontroler.
         if (obj.gameObject.tag == "Ball" && obj.gameObject.GetComponent<SwipeControl>().collisiononce == false)
         {
-            swipecontroler.collisiononce = true;
+            obj.gameObject.GetComponent<SwipeControl>().collisiononce = true;
            
             
             animooopseffects.animate();

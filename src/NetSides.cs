@@ -54,7 +54,7 @@ public class NetSides : MonoBehaviour
 
             // The oncehit flag is cleared right after, so a single shot can be counted as a miss
             // only once.
-            if (!Score.ishitnet && ishitsides == true && !SwipeControl.once && SwipeControl.oncehit == true)
+            if (!Score.ishitnet && ishitsides == true && SwipeControl.once && SwipeControl.oncehit == true)
             {
 
                 SwipeControl.oncehit = false;
@@ -110,6 +110,7 @@ public class NetSides : MonoBehaviour
     }
     void recollider()
     {
+        coll.isTrigger = false;
     }
 
 

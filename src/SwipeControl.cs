@@ -60,10 +60,15 @@ public class SwipeControl : MonoBehaviour
         swingActivate = false;
         force = Vector3.zero;
         speed = 0;
+        once = false;
+        oncehit = false;
+        Score.ishitnet = false;
+        NetSides.ishitsides = false;
     }
 
     void Update()
     {
+        DetectSwipe();
         // For swingDuration seconds after eventTime, pushes the ball sideways by swingFactor when
         // the mid and final angles differ by more than 10 degrees. For example, mid 40 and final
         // 25 differ by 15, so it pushes +x.
@@ -299,11 +304,15 @@ public class SwipeControl : MonoBehaviour
 
         rb.AddRelativeForce(force * speed, ForceMode.Impulse);
         isKickedPlayer = true;
+        swingActivate = true;
+        once = true;
+        oncehit = true;
         StartCoroutine("ReturnBall");
     }
 
     /// <summary>
-    /// After 4 seconds, refills ballLeftCount to 5, but only if it is exactly 0.
+    /// After 4 seconds, refills ballLeftCount to 5, but only if it is exactly 0, then spawns the next
+    /// ball and removes this one.
     /// </summary>
     IEnumerator ReturnBall()
     {
@@ -313,6 +322,8 @@ public class SwipeControl : MonoBehaviour
             ballLeftCount = 5;
             
         }
+        GameObject.Find("BallSpawn").GetComponent<BallSpawn>().Spawn();
+        Destroy(gameObject);
     }
 #endregion
 }

@@ -53,7 +53,7 @@ public class TargetHit : MonoBehaviour {
                 go.SetActive(true);
                 Destroy(go, 0.3f);
             }
-            swipecontroler.collisiononce = true;
+            other.gameObject.GetComponent<SwipeControl>().collisiononce = true;
            
 
             scoreref.count++;

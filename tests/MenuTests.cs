@@ -1,6 +1,5 @@
 using Prime31;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MenuTests : Session
@@ -14,7 +13,7 @@ public class MenuTests : Session
         Assert.Contains("Facebook init", output);
         Assert.Contains("Twitter init", output);
         Assert.True(PlayGameServices.isSignedIn());
-        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal("MainMenu", Scene);
         Assert.Equal("0", Text("ClassicTotal"));
     }
 
@@ -93,9 +92,9 @@ public class MenuTests : Session
     public void PlayButtonsShowTheLoadedAdAndLoadTheirScene()
     {
         Assert.Contains("interstitial ad", Start("click Canvas PlayGameClassic"));
-        Assert.Equal("ClassicGamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal("ClassicGamePlay", Scene);
         Assert.Contains("interstitial ad", Do("back", "click Canvas PlayGameTimeAttack"));
-        Assert.Equal("TimeAttackGamePlay", SceneManager.GetActiveScene().name);
+        Assert.Equal("TimeAttackGamePlay", Scene);
     }
 
     [Fact]

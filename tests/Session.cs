@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Prime31;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -44,6 +45,8 @@ public abstract class Session
         }
         return console.ToString().Substring(from);
     }
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
