@@ -382,7 +382,6 @@ public static class Play
         manager.timeuppanel = Make("TimeUpPanel", pitch.handler, active: false);
         manager.timeupanim = manager.timeuppanel.AddComponent<Animator>();
         pitch.score.timehighscoretext = pitch.best;
-        pitch.score.highscoretext = Label("ClassicBest", pitch.menu);
 
         pitch.spawn.targetprefab = Target(GameObject.Prefab("TargetSet"), pitch.kicker);
         Target(Place(Make("TargetSet"), 0f, 0.45f, 4.6f), pitch.kicker);
@@ -403,7 +402,7 @@ public static class Play
         hit.swipecontroler = kicker;
         var explosion = Make("Explosion", set, active: false);
         explosion.AddComponent<ExplosionForce>();
-        hit.p = new[] { Piece("Piece1", set, -0.3f, 0.1f), Piece("Piece2", set, 0.8f, -0.2f), explosion };
+        hit.p = new[] { Piece("Piece1", set, -0.3f, 0.1f), Piece("Piece2", set, 1.1f, -0.2f), explosion };
         return set;
     }
 

@@ -17,9 +17,7 @@ public class ExplosionForce : MonoBehaviour
 
         foreach (Collider hit in colliders)
         {
-            // This looks up this object's own Rigidbody2D, not the one on the hit collider, so
-            // every overlap pushes the same body.
-            Rigidbody2D rb = GetComponent<Rigidbody2D>();
+            Rigidbody2D rb = hit.GetComponent<Rigidbody2D>();
 
             if (rb != null)
                 rb.AddExplosionForce(power, transform.position, radius);

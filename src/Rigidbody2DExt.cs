@@ -11,10 +11,10 @@ public static class Rigidbody2DExt
 
 
         var dir = (rb.position - explosionPosition);
-        // The falloff ignores explosionRadius and drops to zero at distance 1. For example, at
-        // distance 0.25 the force is 0.75 × explosionForce. Lerp clamps its value, so farther
+        // The falloff drops to zero at explosionRadius. For example, with a radius of 2, at
+        // distance 0.5 the force is 0.75 × explosionForce. Lerp clamps its value, so farther
         // bodies get no force.
-        float wearoff = 1 - dir.magnitude;
+        float wearoff = 1 - dir.magnitude / explosionRadius;
         if (upwardsModifier == 0)
             dir /= dir.magnitude;
         else

@@ -79,9 +79,7 @@ public class Score : MonoBehaviour
         if (targetscenetime.IsValid())
         {
             Timehighscore = PlayerPrefs.GetInt("TimeHighscore", Timehighscore);
-            // In time attack, this writes the stored best into highscoretext, not
-            // timehighscoretext.
-            highscoretext.text = string.Empty + Timehighscore;
+            timehighscoretext.text = string.Empty + Timehighscore;
         }
 
         catchaudio = GetComponent<AudioSource>();

@@ -115,7 +115,7 @@ public class TimeAttackGameManager : MonoBehaviour {
     {
         PlayerPrefs.SetInt("Rate", 0);
         rateuspanel.SetActive(false);
-        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.soccer.penalty.kicks");
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.examplegames.soccer.penalty.kicks");
     }
     /// <summary>
     /// Leaves "Rate" unchanged, so the prompt can return on a later multiple of 5.

@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : Session
 {
-    const string StorePage = "open https://play.google.com/store/apps/details?id=com.examplegames.soccer.penalty.kicks";
-
     [Fact]
     public void StartBringsUpTheServicesAndTheMenu()
     {

@@ -17,6 +17,8 @@ using Xunit;
 /// </summary>
 public abstract class Session
 {
+    protected const string StorePage = "open https://play.google.com/store/apps/details?id=com.examplegames.soccer.penalty.kicks";
+
     readonly StringWriter console = new StringWriter();
 
     protected Session()

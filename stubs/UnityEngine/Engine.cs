@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static List<(MonoBehaviour owner, float due, Action run)> timers = new List<(MonoBehaviour, float, Action)>();
+        internal static readonly List<(MonoBehaviour owner, float due, Action run)> timers = new List<(MonoBehaviour, float, Action)>();
         internal static readonly List<(GameObject target, float due)> doomed = new List<(GameObject, float)>();
 
         /// <summary>
@@ -59,17 +59,12 @@ namespace UnityEngine
                     Call(script, "Update");
                 }
             }
-            var pending = timers;
-            timers = new List<(MonoBehaviour, float, Action)>();
-            foreach (var timer in pending.Where(t => t.owner))
+            foreach (var timer in timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
-                if (timer.due <= Time.time)
+                timers.Remove(timer);
+                if (timer.owner)
                 {
                     timer.run();
-                }
-                else
-                {
-                    timers.Add(timer);
                 }
             }
             foreach (var body in Object.FindObjectsOfType<Rigidbody>())
@@ -89,6 +84,7 @@ namespace UnityEngine
                 }
             }
             objects.RemoveAll(g => g.destroyed);
+            timers.RemoveAll(t => !t.owner);
             SceneManager.Apply();
         }
 
