@@ -4,8 +4,6 @@ using Xunit;
 
 public class ClassicTests : Session
 {
-    const string Kick = "swipe 540 300 540 900";
-
     string Classic(params string[] commands) => Start(new[] { "click Canvas PlayGameClassic", "wait 1" }.Concat(commands).ToArray());
 
     static GameObject Ball => GameObject.FindWithTag("Ball");
@@ -88,13 +86,7 @@ public class ClassicTests : Session
         Assert.Equal("Current Score: 1", Text("CurrentScore"));
         Assert.Equal("3", Text("PauseBest"));
         Assert.Equal(0f, Time.timeScale);
-        Do("click ButtonHandler Continue");
-        Assert.False(Shown("PausePanel"));
-        Assert.Equal(1f, Time.timeScale);
-        Do("click ButtonHandler Exit");
-        Assert.True(Shown("QuitPanel"));
-        Do("click ButtonHandler NoExit");
-        Assert.False(Shown("QuitPanel"));
+        ContinueAndTheExitPanel();
         Do("click ButtonHandler Retry");
         Assert.Equal("x 0", Text("Count"));
         Do("click ButtonHandler MainMenu");

@@ -19,6 +19,8 @@ public abstract class Session
 {
     protected const string StorePage = "open https://play.google.com/store/apps/details?id=com.examplegames.soccer.penalty.kicks";
 
+    protected const string Kick = "swipe 540 300 540 900";
+
     readonly StringWriter console = new StringWriter();
 
     protected Session()
@@ -46,6 +48,21 @@ public abstract class Session
             Play.Do(command);
         }
         return console.ToString().Substring(from);
+    }
+
+    /// <summary>
+    /// From the pause panel of either mode: Continue lets time run again, Exit opens the exit
+    /// panel and NoExit closes it.
+    /// </summary>
+    protected void ContinueAndTheExitPanel()
+    {
+        Do("click ButtonHandler Continue");
+        Assert.False(Shown("PausePanel"));
+        Assert.Equal(1f, Time.timeScale);
+        Do("click ButtonHandler Exit");
+        Assert.True(Shown("QuitPanel"));
+        Do("click ButtonHandler NoExit");
+        Assert.False(Shown("QuitPanel"));
     }
 
     protected static string Scene => SceneManager.GetActiveScene().name;

@@ -4,8 +4,6 @@ using Xunit;
 
 public class TimeAttackTests : Session
 {
-    const string Kick = "swipe 540 300 540 900";
-
     string TimeAttack(params string[] commands) => Start(new[] { "click Canvas PlayGameTimeAttack" }.Concat(commands).ToArray());
 
     [Fact]
@@ -72,13 +70,7 @@ public class TimeAttackTests : Session
         Do(Kick, "hit Target", "click ButtonHandler OnPause");
         Assert.Equal("Current Score: 1", Text("CurrentScore"));
         Assert.Equal("1", Text("PauseBest"));
-        Do("click ButtonHandler Continue");
-        Assert.False(Shown("PausePanel"));
-        Assert.Equal(1f, Time.timeScale);
-        Do("click ButtonHandler Exit");
-        Assert.True(Shown("QuitPanel"));
-        Do("click ButtonHandler NoExit");
-        Assert.False(Shown("QuitPanel"));
+        ContinueAndTheExitPanel();
         Do("click ButtonHandler Retry");
         Assert.Equal("TimeAttackGamePlay", Scene);
         Assert.Equal("x 0", Text("Count"));
