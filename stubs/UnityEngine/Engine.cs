@@ -90,7 +90,7 @@ namespace UnityEngine
 
         static bool Under(GameObject g, GameObject ancestor)
         {
-            return ReferenceEquals(g, ancestor) || g.transform.parent != null && Under(g.transform.parent.gameObject, ancestor);
+            return ReferenceEquals(g, ancestor) || !ReferenceEquals(g.transform.parent, null) && Under(g.transform.parent.gameObject, ancestor);
         }
 
         static List<MonoBehaviour> Scripts()
