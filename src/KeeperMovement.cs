@@ -63,6 +63,7 @@ public class KeeperMovement : MonoBehaviour
                         else if (lp.x < fp.x)
                         {
                             GameObject.Find("GoalKeeper").GetComponent<LeftRight>().right = false;
+                            GameObject.Find("GoalKeeper").GetComponent<LeftRight>().left = true;
 
                         }
                     }

@@ -75,8 +75,8 @@ public class Leaderboard : MonoBehaviour {
 	{
 		// Set only by openLeaderboard while signed out, so sign-in continues that request.
 		if(show_leaderboard){
-			submit_score();
 			show_leaderboard=false;
+			submit_score();
 		}
 
 	}

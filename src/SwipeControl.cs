@@ -135,6 +135,7 @@ public class SwipeControl : MonoBehaviour
             if (sw.phase == TouchPhase.Began&&trail==null)
             {
                 startTime = Time.time;
+                allAngles.Clear();
                 firstPressPos = new Vector2(sw.position.x, sw.position.y);
                 startPos.x = firstPressPos.x;
                 startPos.y = firstPressPos.y;

@@ -9,6 +9,7 @@ public class TimeAttackGameManager : MonoBehaviour {
 	public float remainingtime;
 	public static bool isretry=false;
 	public bool gameover;
+	bool istimeup;
 	public float totaltime=30f;
     public AudioSource backgroundaudio;
     public AudioSource whistleaudio;
@@ -71,8 +72,9 @@ public class TimeAttackGameManager : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Escape))
 				MainMenu ();
 
-		if (gameover) {
+		if (gameover && !istimeup) {
 		
+			istimeup = true;
 			Invoke ("TimeUp", 1f);
 		
 		}

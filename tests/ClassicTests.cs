@@ -49,7 +49,7 @@ public class ClassicTests : Session
     }
 
     [Fact]
-    public void TheKeeperMovesFromSixGoalsOnASwipeSteersItAndASaveCostsABall()
+    public void TheKeeperMovesFromSixGoalsASwipeSteersItAStraightKickStaysStraightAndASaveCostsABall()
     {
         Classic();
         Goals(5);
@@ -57,11 +57,16 @@ public class ClassicTests : Session
         Assert.Equal(0f, Keeper.position.x);
         Goals(1);
         Assert.NotEqual(0f, Keeper.position.x);
-        Do("swipe 900 1000 200 1000", "wait 1");
+        Do("wait 1");
         float x = Keeper.position.x;
+        Do("swipe 900 1000 200 1000", "wait 0.5");
+        Assert.True(Keeper.position.x < x);
+        x = Keeper.position.x;
         Do("swipe 200 1000 900 1000", "wait 0.5");
         Assert.True(Keeper.position.x > x);
-        Do(Kick, "hit GoalKeeper");
+        Do(Kick);
+        Assert.Equal(0f, Ball.GetComponent<Rigidbody>().velocity.x);
+        Do("hit GoalKeeper");
         Assert.Equal(new[] { "ball", "ball", "ballwaste" }, Icons());
     }
 

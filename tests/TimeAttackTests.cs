@@ -13,12 +13,13 @@ public class TimeAttackTests : Session
         Assert.Equal("00:30", Text("Time"));
         Do("wait 9.5");
         Assert.Equal("00:20", Text("Time"));
-        Do("wait 21");
+        string end = Do("wait 21");
         Assert.True(Shown("TimeUpPanel"));
         Assert.False(Shown("GameOverPanel"));
-        Do("wait 1");
+        end += Do("wait 1");
         Assert.True(Shown("GameOverPanel"));
         Assert.False(Shown("TimeUpPanel"));
+        Assert.Single(end.Split('\n'), line => line.Contains("timeover"));
     }
 
     [Fact]
