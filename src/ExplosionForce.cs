@@ -11,7 +11,6 @@ public class ExplosionForce : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Vector3 explosionPos = transform.position;
         Collider[] colliders = Physics.OverlapSphere(transform.position, radius);
 
 

@@ -173,9 +173,6 @@ public class SwipeControl : MonoBehaviour
                 endPos = Camera.main.ScreenToWorldPoint(endPos);
                 Vector2 finalPos = endPos - startPos;
                 float distance = Mathf.Sqrt(Mathf.Pow(finalPos.x, 2) + Mathf.Pow(finalPos.y, 2));
-                // This local shadows the finalAngle field; the field is set from allAngles further
-                // down.
-                float finalAngle = Mathf.Atan(finalPos.y / finalPos.x) * Mathf.Rad2Deg;
                 float timeDiff = Time.time - startTime;
                 speed = distance / timeDiff;
                 force = endPos - startPos;
@@ -185,8 +182,6 @@ public class SwipeControl : MonoBehaviour
                 force = (force) / (Time.time - startTime);
 
                 bool candidate=false;
-                bool upleft=false;
-                bool upright=false;
 
                 currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 
@@ -206,7 +201,6 @@ public class SwipeControl : MonoBehaviour
                 {
                     swipeDirection = Swipe.Up;
                     candidate = true;
-                    upleft = true;
                 }
                 else if (currentSwipe.y < 0 && currentSwipe.x > -tweakFactor && currentSwipe.x < tweakFactor)
                 {
@@ -224,13 +218,11 @@ public class SwipeControl : MonoBehaviour
                 {
                     swipeDirection = Swipe.UpLeft;
                     candidate = true;
-                    upleft = true;
                 }
                 else if (currentSwipe.y > 0 && currentSwipe.x > 0)
                 {
                     swipeDirection = Swipe.UpRight;
                     candidate = true;
-                    upright = true;
                 }
                 else if (currentSwipe.y < 0 && currentSwipe.x < 0)
                 {
@@ -252,7 +244,7 @@ public class SwipeControl : MonoBehaviour
                     speedFinal = speed;
                     // Takes the middle and last recorded drag angles as the curve inputs.
                     midAngle = (float)allAngles[allAngles.Count / 2];
-                    this.finalAngle = (float)allAngles[allAngles.Count- 1];
+                    finalAngle = (float)allAngles[allAngles.Count- 1];
 
                     ShootBall();
 
