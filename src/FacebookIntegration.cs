@@ -95,10 +95,7 @@ public class FacebookIntegration : MonoBehaviour
         OpenFacebook();
     }
 
-    /// <summary>
-    /// The string argument is named "error" but is received on success; it is not used.
-    /// </summary>
-    private void FacebookManager_shareDialogSucceededEvent(string error)
+    private void FacebookManager_shareDialogSucceededEvent(string result)
     {
         OnPostSucceeded();
     }
